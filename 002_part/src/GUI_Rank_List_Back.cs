@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// Back button of the ranking table. It pulses while idle and leaves the table when clicked.
+/// </summary>
+public class GUI_Rank_List_Back : GUIBase
+{
+	private static GUI_Rank_List_Back ms_Instance = null;
+	public static GUI_Rank_List_Back Instance	{ get { return ms_Instance; } }
+	
+	private float m_ElapsedTime;
+	private Vector3 init_pos = new Vector3();
+	private Vector3 init_scale = new Vector3();
+	
+	protected override void OnInit()
+	{
+	}
+	public override void OnDragStart()
+	{
+    }
+	public override void OnDragEnd()
+	{
+    }
+	public override void OnDragEnter(GUI_DragBox box)
+	{
+    }
+	public override void OnDragLeave(GUI_DragBox box)
+	{
+    }
+	public override void OnDragReceive(GUI_DragBox box)
+	{
+    }
+
+	protected override void OnShowing()			{ m_ElapsedTime = 0; }
+	protected override void OnShow()			{}
+	protected override void OnHiding()			{}
+	protected override void OnHide()			{}
+	protected override void OnMouseEnter()		{}
+	protected override void OnMouseLeave()		{}
+	protected override void OnClicking(float x, float y)
+	{
+		Root.PlaySound("snd_ui_click_down");
+		Vector3 pos = transform.localPosition;
+		// Pushes the button down while it is pressed. The release handler puts it back at
+		// init_pos.
+		pos.y -= 0.3f;
+		transform.localPosition = pos;
+	}
+	protected override void OnClickMove(float x, float y)
+	{
+	}
+	protected override void OnClick(bool success)
+	{
+		Root.PlaySound("snd_ui_click_up");
+		transform.localPosition = init_pos;
+		if(success)
+		{
+			// From the title scene this returns to the menu. Elsewhere the table was opened from
+			// the result screen, so the result flow is ended instead.
+			if(SceneTitle.Instance!=null)
+			{
+				SceneTitle.Instance.SetState(SceneTitle.STATE.MENU);
+			}else{
+				GUI_Rank_List_Frame.Instance.Hide();
+				GUI_Result_Frame.Instance.SetState(GUI_Result_Frame.STATE.END);
+			}
+		}
+	}
+	void OnEnable()
+	{
+		ms_Instance = this;
+		Install(0.1f, 0.1f, 16, false);
+		// The rest position and scale are captured on enable. The press offset and the pulse are
+		// both measured from them.
+		init_pos = transform.localPosition;
+		init_scale = transform.localScale;
+	}
+	void OnDisable()
+	{
+		ms_Instance = null;
+		UnInstall();
+	}
+	void Update()
+	{
+		if(!IsShow())
+		{
+			return;
+		}
+		if(!IsClicked)
+		{
+			// A pulse cycle lasts 0.5 seconds: 0.2 s growing, 0.2 s shrinking, then 0.1 s at rest
+			// before the timer resets.
+			m_ElapsedTime += Time.deltaTime;
+			if(m_ElapsedTime<0.2f)
+			{
+				transform.localScale = init_scale * (1f + 0.05f * m_ElapsedTime);
+			}else if(m_ElapsedTime<(0.2f + 0.2f))
+			{
+				// At 0.2 s this gives 1.01, the same scale the grow phase ends on, so there is no
+				// jump between the two phases.
+				transform.localScale = init_scale * (1.02f - 0.05f * m_ElapsedTime);
+			}else if(m_ElapsedTime<(0.2f + 0.2f + 0.1f))
+			{
+				transform.localScale = init_scale;
+			}else{
+				m_ElapsedTime = 0;
+			}
+		}
+	}
+}
