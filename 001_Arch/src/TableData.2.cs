@@ -273,7 +273,7 @@ namespace Arch
 		//===============================================================
 		public static bool Save_SaveData_BIN( string file_path )
 		{
-			var table = BinTable.Create( file_path, BinTable.MODE.WRITE );
+			using var table = BinTable.Create( file_path, BinTable.MODE.WRITE );
 			
 			if ( table == null )
 				return false;

@@ -268,7 +268,7 @@ namespace Arch
 		{
 			// MODE.WRITE opens the file for writing; a null result reports false before any table
 			// is written.
-			var table = BinTable.Create( file_path, BinTable.MODE.WRITE );
+			using var table = BinTable.Create( file_path, BinTable.MODE.WRITE );
 			
 			if ( table == null )
 				return false;
