@@ -22,6 +22,7 @@ public class Camera_Main : MonoBehaviour
 
 	public enum STATE
 	{
+		INIT,
 		LV_0,
 		LV_1,
 		LV_2,
@@ -96,7 +97,7 @@ public class Camera_Main : MonoBehaviour
 		// Runs after the size step, so a state change only takes effect next frame. Hero view or
 		// PosY above 150 overrides an active ZOOM_OUT.
 		if ( ObjectZombie.Instance != null ) {
-			if ( ObjectTile.View == VIEW.HERO ) {
+			if ( ObjectTile.View == VIEW.GROUND ) {
 				SetState( STATE.LV_0 );
 			}
 			else if ( ObjectZombie.Instance.PosY > 150 ) {

@@ -121,7 +121,7 @@ public abstract class GUIBase : MonoBehaviour
 		_Install(camera_size);
 	}
 
-	public void Install(float unit_width, float unit_height, float camera_size, bool Z_is_Up)
+	public void Install(float unit_width, float unit_height, float camera_size, bool Z_is_Up = false)
 	{
 		mMeshWidth = unit_width * transform.localScale.x;
 		if (Z_is_Up)

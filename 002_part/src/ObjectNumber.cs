@@ -27,7 +27,7 @@ public class ObjectNumber : MonoBehaviour
 
     }
 
-    public void SetNumber(int number, ALIGN align, GROUP sz, bool show_meter)
+    public void SetNumber(int number, ALIGN align, GROUP sz, bool show_meter = false)
     {
         // The sign is dropped, so -42 displays as 42.
         number = Mathf.Abs(number);
