@@ -80,12 +80,12 @@ public class GUI_Intro_Rank : GUIBase
 
         if(success)
         {
-            // Only this button's own flag is set here. The switch to RANK happens in OnHide, but
-            // only Start is hidden here, so OnHide depends on this button being hidden somewhere
-            // else.
+            // Only this button's own flag is set here. The switch to RANK happens in its OnHide.
             m_OpenRank = true;
 
 			GUI_Intro_Start.Instance.Hide_Left();
+			GUI_Intro_Rank.Instance.Hide_Left();
+			GUI_Intro_Option.Instance.Hide_Left();
         }
     }
 

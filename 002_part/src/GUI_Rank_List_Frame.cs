@@ -98,8 +98,10 @@ public class GUI_Rank_List_Frame : GUIBase
 		int j = 0;
 		foreach(Arch.SavedRank rank in ranks)
 		{
-			// Names and Scores must have at least as many entries as DataHero.Rank. The clearing
-			// loop below also assumes five slots.
+			// Only the five longest runs have a row. The clearing loop below also assumes five
+			// slots.
+			if(j == Names.Length)
+				break;
 			Names[j].text = (j+1) + ". " + rank.Name;
 			Scores[j].SetNumber(rank.Distance, ObjectNumber.ALIGN.RIGHT, ObjectNumber.GROUP.BIG, true);
 			j ++;

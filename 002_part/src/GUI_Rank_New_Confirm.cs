@@ -55,6 +55,13 @@ public class GUI_Rank_New_Confirm : GUIBase
 		transform.localPosition = init_pos;
 		if(success)
 		{
+			// The run joins the rank table under the next index, named as the rank input shows.
+			int index = DataHero.Rank.Count + 1;
+			var rank = DataHero.Rank.Alloc(index);
+			rank.Index = index;
+			rank.Name = WinRankInput.Instance.InputName;
+			rank.Distance = ObjectZombie.Score.Distance;
+			WinRankInput.Instance.Hide();
 			GUI_Rank_New_Frame.Instance.Hide();
 			GUI_Result_Frame.Instance.SetState(GUI_Result_Frame.STATE.END);
 		}

@@ -157,7 +157,7 @@ public class GUI_Result_Frame : GUIBase
 			doc = T_DocLevel.LIST[DataHero.Data.Level];
 			if(doc==null)
 			{
-				SetState(STATE.END);
+				SetState(DataHero.Data.Score < ObjectZombie.Score.Distance ? STATE.PAUSE : STATE.END);
 				break;
 			}
 			int gain = ObjectZombie.Score.Exp;
@@ -194,7 +194,8 @@ public class GUI_Result_Frame : GUIBase
 				DataHero.Data.Exp = Mathf.Min(DataHero.Data.Exp + ObjectZombie.Score.Exp, 100000000);
 				GUI_Result_Progress.Progress.SetProgress(xx/(float)doc.NextExp);
 				GUI_Result_Progress.Number.SetNumber(doc.NextExp - exp1, ObjectNumber.ALIGN.CENTER, ObjectNumber.GROUP.SMALL, false);
-				SetState(STATE.END);
+				// A new best waits in PAUSE for the rank entry, whose confirm ends the result.
+				SetState(DataHero.Data.Score < ObjectZombie.Score.Distance ? STATE.PAUSE : STATE.END);
 			}
 			break;
 			case STATE.PAUSE:
@@ -240,6 +241,8 @@ public class GUI_Result_Frame : GUIBase
 			case STATE.PROGRESS1:
 			break;
 			case STATE.PAUSE:
+			GUI_Rank_New_Frame.Instance.Show();
+			WinRankInput.Instance.Show();
 			break;
 			case STATE.END:
 			// The saved best and the leaderboard submissions are updated only when the run beats

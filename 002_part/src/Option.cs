@@ -76,8 +76,12 @@ public class GUI_Option_Back : GUIBase
 
         if(success)
         {
-            // Go back to whatever state the shop scene was in before the option panel opened.
-            SceneShop.Instance.SetState( SceneShop.Instance.GetOldState() );
+            // In the title go back to the menu; in the shop go back to whatever state the shop
+            // scene was in before the option panel opened.
+            if( SceneTitle.Instance != null )
+                SceneTitle.Instance.SetState( SceneTitle.STATE.MENU );
+            else
+                SceneShop.Instance.SetState( SceneShop.Instance.GetOldState() );
 		}
     }
 

@@ -139,6 +139,7 @@ public class Root : MonoBehaviour
         Sounds.Add(Resources.Load("_Sound/snd_collect_power", typeof(AudioClip)) as AudioClip);
         Sounds.Add(Resources.Load("_Sound/snd_game_end", typeof(AudioClip)) as AudioClip);
         Sounds.Add(Resources.Load("_Sound/snd_hero_swing", typeof(AudioClip)) as AudioClip);
+        Sounds.Add(Resources.Load("_Sound/snd_level_up", typeof(AudioClip)) as AudioClip);
         Sounds.Add(Resources.Load("_Sound/snd_ui_click_down", typeof(AudioClip)) as AudioClip);
         Sounds.Add(Resources.Load("_Sound/snd_ui_click_up", typeof(AudioClip)) as AudioClip);
         Sounds.Add(Resources.Load("_Sound/snd_zombie_angry", typeof(AudioClip)) as AudioClip);
@@ -296,12 +297,15 @@ public class Root : MonoBehaviour
 
     public static void PlayBGM(string name)
     {
+        Instance.bgm.clip = Sounds[name];
+        Instance.bgm.volume = DataHero.Option.Music;
+        Instance.bgm.Play();
     }
 
     public static void UpdateVolumn()
     {
         // Applies the current option volumes to both sources. Call this after the options change
-        // so background music picks them up; music volume is not set anywhere else here.
+        // so background music that is already playing picks them up.
         Instance.snd.volume = DataHero.Option.Sound;
         Instance.bgm.volume = DataHero.Option.Music;
     }

@@ -84,6 +84,7 @@ public class SceneShop : MonoBehaviour
 
 
         GUI_Shop_Coin.Instance.Show();
+        GUI_Shop_Back.Instance.Show();
 		GUI_Shop_GetMore.Instance.Show();
 
         GUI_Shop_Item.Instance.Show();
@@ -304,6 +305,7 @@ public class SceneShop : MonoBehaviour
 				GUI_Shop_GameCenter.Instance.Hide();
 				
 				GUI_Shop_Coin.Instance.Hide();
+				GUI_Shop_Back.Instance.Hide();
 				GUI_Shop_GetMore.Instance.Hide();
 
 				GUI_Shop_Item.Instance.Hide();

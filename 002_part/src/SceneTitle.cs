@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Title scene controller. Menu shows the start button; the rank and option states have no actions.
+/// Title scene controller. Menu shows the start, rank and option buttons; the rank and option
+/// states show the rank list and the option panel.
 /// </summary>
 public class SceneTitle : MonoBehaviour 
 {
@@ -87,17 +88,19 @@ public class SceneTitle : MonoBehaviour
             				
 			
                 GUI_Intro_Start.Instance.Show_FromLeft();
+                GUI_Intro_Rank.Instance.Show_FromLeft();
+                GUI_Intro_Option.Instance.Show_FromLeft();
 				
                 break;
 				
 				
 				
 			case STATE.RANK:
-
+				GUI_Rank_List_Frame.Instance.Show();
 				break;		
 				
 			case STATE.OPTION:
-
+				GUI_Option_Frame.Instance.Show();
 				break;
 				
         }
@@ -110,9 +113,11 @@ public class SceneTitle : MonoBehaviour
 			break;
 			
 		case STATE.RANK:
+			GUI_Rank_List_Frame.Instance.Hide();
 			break;
 			
 		case STATE.OPTION:
+			GUI_Option_Frame.Instance.Hide();
 			break;
 		}
 	}
