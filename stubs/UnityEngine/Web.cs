@@ -22,7 +22,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Posts the form at once; `yield return` of it waits until isDone.
+	// Posts the form at once; `yield return` of it resumes once the answer has come.
 	public class WWW
 	{
 		static readonly HttpClient s_Client = new HttpClient();
@@ -54,9 +54,11 @@ namespace UnityEngine
 			}
 		}
 
+		// The host's frames run faster than real time: the answer is waited for when asked, so a
+		// run does not depend on the machine's speed.
 		public bool isDone
 		{
-			get { return m_Task.IsCompleted; }
+			get { m_Task.Wait(); return true; }
 		}
 
 		// Waits for the answer if it has not come yet.
