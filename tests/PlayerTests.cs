@@ -3,24 +3,9 @@ using Xunit;
 
 public class PlayerTests
 {
-	const string ToShop = "wait 4\nclick GUI_Intro_Start\nwait 0.5\n";
+	const string ToShop = PlayerRun.ToShop;
 	const string Equip = "click GUI_Shop_Weapon\nclick GUI_Shop_Button\nclick GUI_Shop_Button\nwait 0.5\n";
-
-	// An iPhone data folder whose save holds the Wooden Mace and the given stats.
-	static string[] IPhone(string stats = null)
-	{
-		string dir = Directory.CreateTempSubdirectory().FullName;
-		string[] args = { "--platform", "IPhonePlayer", "--data", Path.Combine(dir, "app") };
-		PlayerRun.Run(ToShop + Equip, args);
-		if (stats != null)
-			File.WriteAllText(Xml(args), File.ReadAllText(Xml(args)).Replace("Pow=\"0\" Con=\"0\" Rag=\"0\" Stat=\"0\"", stats));
-		return args;
-	}
-
-	static string Xml(string[] args)
-	{
-		return Path.Combine(Path.GetDirectoryName(args[3]), "Documents", "data.xml");
-	}
+	const string Stats0 = "Pow=\"0\" Con=\"0\" Rag=\"0\" Stat=\"0\"";
 
 	[Fact]
 	public void Boot_ShowsLogoThenTitle()
@@ -42,18 +27,18 @@ public class PlayerTests
 	[Fact]
 	public void Stats_PlusMinusConfirm_SavesHero()
 	{
-		string[] args = IPhone("Pow=\"0\" Con=\"0\" Rag=\"0\" Stat=\"2\"");
+		string[] args = PlayerRun.IPhone(Stats0, "Pow=\"0\" Con=\"0\" Rag=\"0\" Stat=\"2\"");
 		string output = PlayerRun.Run(ToShop + "click GUI_Stat_POW_Plus\nclick GUI_Stat_CON_Plus\nclick GUI_Stat_CON_Minus\nclick GUI_Stat_RAG_Plus\nscreen\nclick GUI_Stat_Button\nwait 0.5", args);
 		Assert.Contains("GUI_Stat_POW value=1", output);
 		Assert.Contains("GUI_Stat_CON value=0", output);
 		Assert.Contains("You have 0 stat points", output);
-		Assert.Contains("Pow=\"1\" Con=\"0\" Rag=\"1\" Stat=\"0\"", File.ReadAllText(Xml(args)));
+		Assert.Contains("Pow=\"1\" Con=\"0\" Rag=\"1\" Stat=\"0\"", File.ReadAllText(PlayerRun.SaveFile(args)));
 	}
 
 	[Fact]
 	public void Stats_StayBetweenSavedValueAndUnspentPoints()
 	{
-		string[] args = IPhone("Pow=\"2\" Con=\"0\" Rag=\"0\" Stat=\"1\"");
+		string[] args = PlayerRun.IPhone(Stats0, "Pow=\"2\" Con=\"0\" Rag=\"0\" Stat=\"1\"");
 		string output = PlayerRun.Run(ToShop + "click GUI_Stat_POW_Minus\nscreen\nclick GUI_Stat_POW_Plus\nclick GUI_Stat_POW_Plus\nclick GUI_Stat_CON_Plus\nscreen", args);
 		Assert.Contains("GUI_Stat_POW value=2 ", output);
 		Assert.Contains("You have 1 stat points", output);
@@ -115,8 +100,8 @@ public class PlayerTests
 	[Fact]
 	public void IPhone_SaveIsReadAtNextStart()
 	{
-		string[] args = IPhone();
-		Assert.Contains("Equiped=\"1\"", File.ReadAllText(Xml(args)));
+		string[] args = PlayerRun.IPhone();
+		Assert.Contains("Equiped=\"1\"", File.ReadAllText(PlayerRun.SaveFile(args)));
 		string output = PlayerRun.Run(ToShop + "screen\nclick GUI_Shop_Weapon\nscreen", args);
 		Assert.Contains("GUI_Shop_Retry", output);
 		Assert.Contains("[icon2 equiped2 icon3 icon4]", output);

@@ -1,29 +1,15 @@
-using System.IO;
 using Xunit;
 
 public class TitleTests
 {
-	const string ToShop = "wait 4\nclick GUI_Intro_Start\nwait 0.5\n";
-	const string Equip = ToShop + "click GUI_Shop_Weapon\ndrag GUI_Shop_Cursor 120\nwait 0.5\nclick GUI_Shop_Button\nclick GUI_Shop_Button\nwait 0.5\n";
+	const string ToShop = PlayerRun.ToShop;
 	// Seed 1, the Wooden Mace equipped: a round of 310m (31 exp) to its result.
 	const string Round = ToShop + "click GUI_Shop_Retry\nwait 1\nclick GUI_Game_Start\nwait 1\nclick GUI_Game_GaugeAngle\nwait 1.5\nclick GUI_Game_GaugePower\nwait 30\nscreen\n";
-
-	// An iPhone data folder (seed 1) whose save holds the Wooden Mace and the given experience and
-	// best distance.
-	static string[] IPhone(string exp, string score)
-	{
-		string dir = Directory.CreateTempSubdirectory().FullName;
-		string[] args = { "--platform", "IPhonePlayer", "--data", Path.Combine(dir, "app"), "--seed", "1" };
-		PlayerRun.Run(Equip, args);
-		string xml = Path.Combine(dir, "Documents", "data.xml");
-		File.WriteAllText(xml, File.ReadAllText(xml).Replace("Exp=\"0\"", exp).Replace("Score=\"0\"", score));
-		return args;
-	}
 
 	[Fact]
 	public void NewBest_IsSavedToTitleRankList()
 	{
-		string[] args = IPhone("Exp=\"0\"", "Score=\"300\"");
+		string[] args = PlayerRun.IPhone("Score=\"0\"", "Score=\"300\"");
 		string output = PlayerRun.Run(Round + "click GUI_Rank_New_Confirm\nwait 0.5\nscreen", args);
 		Assert.Contains("GUI_Rank_New_Frame Number=310m\n  GUI_Rank_New_Confirm\n  audio: music 1 sound 1\n  gui: Guest", output);
 		Assert.Contains("GUI_Result_Shop\n  GUI_Result_Retry", output);
@@ -50,7 +36,7 @@ public class TitleTests
 	[Fact]
 	public void Music_FollowsScenes_ResultLevelsUpWithoutNewBest()
 	{
-		string output = PlayerRun.Run(Round, IPhone("Exp=\"20\"", "Score=\"400\""));
+		string output = PlayerRun.Run(Round, PlayerRun.IPhone("Exp=\"0\"", "Exp=\"20\"", "Score=\"0\"", "Score=\"400\""));
 		Assert.Contains("scene: Title\nmusic: play bgm_shop (volume 1)", output);
 		Assert.Contains("music: stop\nscene: Game\nmusic: play bgm_game (volume 1)", output);
 		Assert.Contains("music: stop\nsound: snd_game_end (volume 1)\nmusic: play bgm_game (volume 1)\nsound: snd_level_up (volume 1)", output);
