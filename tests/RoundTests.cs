@@ -20,7 +20,8 @@ public class RoundTests
 		string output = PlayerRun.Run(ToGame + Launch + "wait 8.5\nscreen\nclick GUI_Game_Rage\nscreen\nwait 18.1333\nclick GUI_Game_WormAngle\nwait 20\nscreen", "--seed", "1");
 		Assert.Contains("sound: snd_hero_swing (volume 1)\nsound: snd_zombie_damage (volume 1)\nsound: snd_zombie_fly (volume 1)", output);
 		Assert.Contains("GUI_Game_Rage [rect1 light text_touch]", output);
-		Assert.Contains("sound: snd_zombie_rage (volume 1)\nscreen: Game\n  GUI_Game_Rage [rect1 rect2 clip1 text_rage]", output);
+		// A pickup sound may fall between: ObjectZoneAir spaces those by wall clock.
+		Assert.Matches(@"sound: snd_zombie_rage \(volume 1\)\n(sound: .*\n)*screen: Game\n  GUI_Game_Rage \[rect1 rect2 clip1 text_rage\]", output);
 		Assert.Contains("sound: snd_zombie_bounce", output);
 		Assert.Contains("sound: snd_zombie_eaten", output);
 		Assert.Contains("GUI_Game_Distance 1700m", Last(output));
