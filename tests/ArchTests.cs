@@ -96,7 +96,9 @@ namespace Tests
 			TableData.UnLoad_ClientObject();
 			Assert.Equal( 0, T_DocItem.LIST.Count );
 
+			TableData.isLoad_ClientObject = false;
 			Assert.True( TableData.Load_ClientObject_BIN( FilePath( "client.bin" ) ) );
+			Assert.True( TableData.isLoad_ClientObject );
 			Assert.Equal( rows, ClientRows() );
 		}
 
@@ -138,7 +140,9 @@ namespace Tests
 				Assert.Equal( 1f / 3f, T_SavedOption.LIST[1].Sound );
 
 				TableData.UnLoad_SaveData();
+				TableData.isLoad_SaveData = false;
 				Assert.True( TableData.Load_SaveData_BIN( FilePath( "save.bin" ) ) );
+				Assert.True( TableData.isLoad_SaveData );
 				Assert.Equal( rows, SaveRows() );
 				Assert.Equal( " <Kim & \"Lee\">\t한글 ", T_SavedRank.LIST[1].Name );
 			}

@@ -220,7 +220,7 @@ namespace Arch
 		public static bool Load_SaveData_BIN( string file_path )
 		{
 			var reader = new BinReader();
-			var table  = BinTable.Create( file_path, BinTable.MODE.READ );
+			using var table = BinTable.Create( file_path, BinTable.MODE.READ );
 
 			if ( table == null )
 				return false;
@@ -234,6 +234,8 @@ namespace Arch
 
 		private static bool Callback_Read_SaveData_BIN( Type type, BinTable tb )
 		{
+			m_isLoad_SaveData = true;
+
 			      if ( type == typeof( SavedHero ) )
 			{
 				var obj = new SavedHero( tb );

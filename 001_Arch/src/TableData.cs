@@ -215,7 +215,7 @@ namespace Arch
 			var reader = new BinReader();
 			// Create returns null when the file cannot be opened, which is reported as false
 			// rather than thrown.
-			var table  = BinTable.Create( file_path, BinTable.MODE.READ );
+			using var table = BinTable.Create( file_path, BinTable.MODE.READ );
 
 			if ( table == null )
 				return false;
@@ -229,6 +229,8 @@ namespace Arch
 
 		private static bool Callback_Read_ClientObject_BIN( Type type, BinTable tb )
 		{
+			isLoad_ClientObject = true;
+
 			      // Each branch builds the object straight from the binary record and stores it
 			      // under its own key field, the same fields the XML callbacks key on.
 			      if ( type == typeof( DocLevel ) )
