@@ -55,7 +55,7 @@ public class Camera_Main : MonoBehaviour
 
 				// Offset is based on the size before this frame's step. Size 16 gives 0, size 24
 				// gives -0.5 × InitPos.x, and size 32 gives -InitPos.x.
-				v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
+				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
 			}
 			break;
@@ -64,7 +64,7 @@ public class Camera_Main : MonoBehaviour
 				float dist = GetNextCamSize( cam_size, 24f );
 				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
 
-				v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
+				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
 			}
 			break;
@@ -73,7 +73,7 @@ public class Camera_Main : MonoBehaviour
 				float dist = GetNextCamSize( cam_size, 32f );
 				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
 
-				v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
+				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
 			}
 			break;
@@ -82,7 +82,7 @@ public class Camera_Main : MonoBehaviour
 				float dist = GetNextCamSize( cam_size, m_ZoomOut );
 				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
 
-				v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
+				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
 
 				// Returns to the state from before the zoom once within 0.1 of the target.

@@ -269,6 +269,13 @@ public abstract class GUIBase : MonoBehaviour
 			mWasMouseOver = false;
 			mWasClicked = false;
 			mFingureID = -1;
+			// A slide cut short ends at rest, as the slide itself would.
+			if (IsMove())
+			{
+				mDeltaX = 0.0f;
+				mDeltaY = 0.0f;
+				_UpdatePosition();
+			}
 			mState = GUI_STATE.SHOW;
 			gameObject.SetActiveRecursively(true);
 			OnShowing();
@@ -286,6 +293,12 @@ public abstract class GUIBase : MonoBehaviour
 		mWasMouseOver = false;
 		mWasClicked = false;
 		mFingureID = -1;
+		if (IsMove())
+		{
+			mDeltaX = 0.0f;
+			mDeltaY = 0.0f;
+			_UpdatePosition();
+		}
 		mState = GUI_STATE.HIDE;
 
 		// Children are switched off, but the root object stays active so that _Tick can keep
@@ -779,6 +792,14 @@ public abstract class GUIBase : MonoBehaviour
 				}
 			}
 		}
+		// A drag still held when the window stops taking input (hidden, hiding) ends here.
+		else if (mWasDraged)
+		{
+			mWasDraged = false;
+			OnDragEnd();
+			mDragBox.Release();
+			mDragBox = null;
+		}
 
 		switch (mState)
 		{
@@ -953,10 +974,9 @@ public abstract class GUIBase : MonoBehaviour
 		mCenterY = (float)Screen.height * 0.5f + pos.y / mHalfCamHeight * (float)Screen.height * 0.5f;
 		mPosX = mCenterX - mWidth * 0.5f;
 		mPosY = mCenterY - mHeight * 0.5f;
-		// pos already includes the delta, so the frame rectangle adds it a second time. Hit tests
-		// therefore run against this shifted rectangle.
-		mFrameRect.x = mPosX + mDeltaX;
-		mFrameRect.y = mPosY + mDeltaY;
+		// pos already includes the delta.
+		mFrameRect.x = mPosX;
+		mFrameRect.y = mPosY;
 		mFrameRect.width = mWidth;
 		mFrameRect.height = mHeight;
 	}

@@ -26,7 +26,7 @@ public enum WINDOW_STATE
 
 /// <summary>
 /// Base for IMGUI panels. Every instance that calls _Init joins one static list, which Tick_Update
-/// and Tick_OnGUI walk each frame; nothing here ever removes an entry.
+/// and Tick_OnGUI walk each frame; a destroyed panel leaves it.
 /// </summary>
 public abstract class WinBase : MonoBehaviour
 {
@@ -236,8 +236,8 @@ public abstract class WinBase : MonoBehaviour
                     if (mAlpha == 1)
                     {
                         mDeltaX = mDeltaY = 0;
-                        // FADE_IN does not call OnShow, unlike the slide-ins.
                         mState = WINDOW_STATE.SHOW;
+                        OnShow();
                     }
                 }
                 break;
@@ -464,6 +464,8 @@ public abstract class WinBase : MonoBehaviour
     /// </summary>
     public virtual void FadeOut()
     {
+        if (mState == WINDOW_STATE.HIDE)
+            return;
         mAlpha = 1;
         mState = WINDOW_STATE.FADE_OUT;
     }
@@ -474,6 +476,7 @@ public abstract class WinBase : MonoBehaviour
     public void Show()
     {
         mAlpha = 1;
+        mDeltaX = mDeltaY = 0;
 
         if (mState != WINDOW_STATE.SHOW)
         {
@@ -630,6 +633,11 @@ public abstract class WinBase : MonoBehaviour
             msWinList.Add(this);
     }
 
+    private void OnDestroy()
+    {
+        msWinList.Remove(this);
+    }
+
     public void MoveToPosition(float x, float y)
     {
         float fTemp = x;
@@ -642,14 +650,13 @@ public abstract class WinBase : MonoBehaviour
     }
 
     /// <summary>
-    /// WorldToScreenPoint uses a bottom-left origin, while GUI rects use top-left. The y value is
-    /// passed through unflipped.
+    /// WorldToScreenPoint uses a bottom-left origin, while GUI rects use top-left, so y is flipped.
     /// </summary>
     public void MoveToPosition(Camera cam, Vector3 pos)
     {
         Vector3 p = cam.WorldToScreenPoint(pos);
 
-        MoveToPosition(p.x, p.y);
+        MoveToPosition(p.x, Screen.height - p.y);
     }
 
     /// <summary>
