@@ -3,7 +3,7 @@ using Xunit;
 public class TitleTests
 {
 	const string ToShop = PlayerRun.ToShop;
-	// Seed 1, the Wooden Mace equipped: a round of 310m (31 exp) to its result.
+	// Seed 1, the Wooden Mace equipped: a round of 339m (33 exp) to its result.
 	const string Round = ToShop + "click GUI_Shop_Retry\nwait 1\nclick GUI_Game_Start\nwait 1\nclick GUI_Game_GaugeAngle\nwait 1.5\nclick GUI_Game_GaugePower\nwait 30\nscreen\n";
 
 	[Fact]
@@ -11,10 +11,10 @@ public class TitleTests
 	{
 		string[] args = PlayerRun.IPhone("Score=\"0\"", "Score=\"300\"");
 		string output = PlayerRun.Run(Round + "click GUI_Rank_New_Confirm\nwait 0.5\nscreen", args);
-		Assert.Contains("GUI_Rank_New_Frame Number=310m\n  GUI_Rank_New_Confirm\n  audio: music 1 sound 1\n  gui: Guest", output);
+		Assert.Contains("GUI_Rank_New_Frame Number=339m\n  GUI_Rank_New_Confirm\n  audio: music 1 sound 1\n  gui: Guest", output);
 		Assert.Contains("GUI_Result_Shop\n  GUI_Result_Retry", output);
 		output = PlayerRun.Run("wait 4\nclick GUI_Intro_Rank\nwait 1\nscreen\nclick GUI_Rank_List_Back\nwait 1\nscreen", args);
-		Assert.Contains("screen: Title\n  GUI_Rank_List_Frame Score0=310m\n  GUI_Rank_List_Back\n  text: 1. Guest", output);
+		Assert.Contains("screen: Title\n  GUI_Rank_List_Frame Score0=339m\n  GUI_Rank_List_Back\n  text: 1. Guest", output);
 		Assert.EndsWith("screen: Title\n  GUI_Intro_Start\n  GUI_Intro_Rank\n  GUI_Intro_Option\n  audio: music 1 sound 1\n", output);
 	}
 

@@ -83,7 +83,7 @@ public class WebTests
 			"--platform", "IPhonePlayer", "--data", data, "--seed", "1");
 		Assert.Contains("gamecenter: signed in as Player", output);
 		Assert.Contains("gamecenter: leaderboard Distance: (empty)", output);
-		Assert.Contains("gamecenter: submitted distance 394", output);
-		Assert.Contains("gamecenter: leaderboard Distance: 394", output);
+		Assert.Contains("gamecenter: submitted distance 425", output);
+		Assert.Contains("gamecenter: leaderboard Distance: 425", output);
 	}
 }

@@ -50,6 +50,7 @@ public class GUI_Game_GaugeAngle : GUIBase
 
 	protected override void OnHiding()
 	{
+        m_ElapsedTime = 0.0f;
 	}
 
 	protected override void OnHide()

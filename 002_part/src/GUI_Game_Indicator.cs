@@ -61,8 +61,8 @@ public class GUI_Game_Indicator : GUIBase
 
 		Install(0.1f, 0.1f, 16.0f, false);
 
-        // Taken on every enable, so whatever scale the object has at that moment becomes the base
-        // for the pulse.
+        // Taken on every enable; OnDisable puts the base scale back, so a pulse cut short does not
+        // become the next base.
         init_pos = transform.localPosition;
         init_scale = transform.localScale;
     }
@@ -70,6 +70,7 @@ public class GUI_Game_Indicator : GUIBase
 	void OnDisable()
 	{
 		UnInstall();
+		transform.localScale = init_scale;
 	}
 
 	// Use this for initialization

@@ -44,13 +44,14 @@ public class GUI_Game_Rage : GUIBase
 		Install(120, 120, 0.1f, 0.1f, 16.0f);
         ms_Instance = this;
         // The touch label's base scale is taken on every enable and used as the reference for its
-        // pulse.
+        // pulse; OnDisable puts it back, so a pulse cut short does not become the next base.
         m_InitScale = text_touch.transform.localScale;
     }
 
 	void OnDisable()
 	{
 		UnInstall();
+		text_touch.transform.localScale = m_InitScale;
 	}
 
 	void Start()

@@ -192,7 +192,7 @@ public class GUI_Result_Frame : GUIBase
 				// Experience is committed only here, on the final partial level, and is capped at
 				// 100000000.
 				DataHero.Data.Exp = Mathf.Min(DataHero.Data.Exp + ObjectZombie.Score.Exp, 100000000);
-				GUI_Result_Progress.Progress.SetProgress(xx/(float)doc.NextExp);
+				GUI_Result_Progress.Progress.SetProgress(exp1/(float)doc.NextExp);
 				GUI_Result_Progress.Number.SetNumber(doc.NextExp - exp1, ObjectNumber.ALIGN.CENTER, ObjectNumber.GROUP.SMALL, false);
 				// A new best waits in PAUSE for the rank entry, whose confirm ends the result.
 				SetState(DataHero.Data.Score < ObjectZombie.Score.Distance ? STATE.PAUSE : STATE.END);

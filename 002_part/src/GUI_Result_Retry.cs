@@ -43,16 +43,18 @@ public class GUI_Result_Retry : GUIBase
 	protected override void OnClickMove( float x, float y ) {}
 	
 	/// <summary>
-	/// This restarts even when success is false, unlike the shop button, so releasing off the
-	/// button still retries.
+	/// As with the shop button, only a release on the button retries; releasing off it cancels.
 	/// </summary>
 	protected override void OnClick( bool success )
 	{
 		Root.PlaySound( "snd_ui_click_up" );
 		transform.localPosition = init_pos;
 		
-		Root.SaveData();
-		SceneGame.Instance.SetState(SceneGame.STATE.RESTART);
+		if( success )
+		{
+			Root.SaveData();
+			SceneGame.Instance.SetState(SceneGame.STATE.RESTART);
+		}
 	}
 	
 	// For animation effect

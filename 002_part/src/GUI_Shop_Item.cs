@@ -25,6 +25,7 @@ public class GUI_Shop_Item : GUIBase
 			{
 				normal.active = false;
 				selected.active = true;
+				transform.localScale = init_scale;
 			}
 			else
 			{
@@ -113,8 +114,7 @@ public class GUI_Shop_Item : GUIBase
 	{
 		if( !IsShow() ) return;
 		
-		// A selected tab keeps whatever scale it had, so select it only at rest scale or it may
-		// stay enlarged.
+		// A selected tab stays at rest scale. Only an unselected tab pulses.
 		if( !IsSelected && !IsClicked )
 		{
 			m_ElapsedTime += Time.deltaTime;

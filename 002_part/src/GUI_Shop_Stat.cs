@@ -28,6 +28,7 @@ public class GUI_Shop_Stat : GUIBase
 			{
 				normal.active = false;
 				selected.active = true;
+				transform.localScale = init_scale;
 			}
 			else
 			{

@@ -26,6 +26,7 @@ public class GUI_Shop_Weapon : GUIBase
 			{
 				normal.active = false;
 				selected.active = true;
+				transform.localScale = init_scale;
 			}
 			else
 			{

@@ -185,7 +185,7 @@ public class GUI_Stat_CON : GUIBase
 
 		// Bars treat 100 as full and clamp at 1. Example: before 30, diff 5 gives 0.35.
 		Progress.SetProgress(Mathf.Min(1.0f, (before + diff) * 0.01f));
-		Plus.SetProgress(Mathf.Min(1.0f, (m_Value + diff) * 0.01f));
+		Plus.SetProgress(Mathf.Min(1.0f, (value + diff) * 0.01f));
 		// No change means no indicators and no diff number, and the second number object is
 		// deactivated.
 		if (diff == 0)

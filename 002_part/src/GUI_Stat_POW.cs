@@ -176,7 +176,7 @@ public class GUI_Stat_POW : GUIBase
 
 		// 100 means a full bar. Example: 120 clamps to 1.0 and 45 gives 0.45.
 		Progress.SetProgress(Mathf.Min(1.0f, (before + diff) * 0.01f));
-		Plus.SetProgress(Mathf.Min(1.0f, (m_Value + diff) * 0.01f));
+		Plus.SetProgress(Mathf.Min(1.0f, (value + diff) * 0.01f));
 		// With no change, the indicators and the diff number are hidden.
 		if (diff == 0)
 		{

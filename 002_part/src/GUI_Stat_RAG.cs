@@ -154,8 +154,8 @@ public class GUI_Stat_RAG : GUIBase
         // Stat values map to the bar at 100 per full bar; e.g. rag 40 with diff 5 gives 0.45, and
         // anything from 100 up shows full.
         Progress.SetProgress(Mathf.Min(1, (rag + diff) * 0.01f));
-        // Second bar for the pending total; e.g. m_Value 45 with diff 5 gives 0.5.
-        Plus.SetProgress(Mathf.Min(1, (m_Value + diff) * 0.01f));
+        // Second bar for the pending total; e.g. val 45 with diff 5 gives 0.5.
+        Plus.SetProgress(Mathf.Min(1, (val + diff) * 0.01f));
 
         // With no pending change both arrows and the difference number are hidden, leaving only
         // the value.

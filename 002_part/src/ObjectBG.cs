@@ -58,7 +58,7 @@ public class ObjectBG : MonoBehaviour
         int index = 0;
         foreach (Transform tr in Grounds)
         {
-            if (tr == null) continue;
+            if (tr == null) { index++; continue; }
             // In the GROUND view tiles stay put, but index must still advance so later tiles read
             // their own start positions.
             if (m_View == VIEW.GROUND)

@@ -98,7 +98,7 @@ public class ObjectMimic : MonoBehaviour
                 foreach (var tf in anims)
                 {
                     // A random start point desynchronizes the idle animations of separate mimics.
-                    tf.animation["move"].normalizedTime = UnityEngine.Random.Range(0f, tf.animation["move"].length);
+                    tf.animation["move"].normalizedTime = UnityEngine.Random.Range(0f, 1f);
                     tf.animation.Play("move");
                 }
                 break;

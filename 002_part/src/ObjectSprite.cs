@@ -39,10 +39,10 @@ public class ObjectSprite : MonoBehaviour
         {
             case STATE.SHOW:
                 {
-                    // offset skips frames at the start. The sheet ends only once the index exceeds
+                    // offset skips frames at the start. The sheet ends once the index reaches
                     // dimension squared.
                     int index = (int)(m_Speed * m_ElapsedTime) + m_OffsetIndex;
-                    if (index > m_MaxIndex)
+                    if (index >= m_MaxIndex)
                     {
                         float x = (float)(dimension - 1) / (float)dimension;
                         SetState(STATE.HIDING);

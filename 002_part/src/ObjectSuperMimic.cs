@@ -136,7 +136,7 @@ public class ObjectSuperMimic : MonoBehaviour
         switch (to)
         {
             case STATE.SHOW:
-                m_Animation["move"].normalizedTime = UnityEngine.Random.Range(0f, m_Animation["move"].length);
+                m_Animation["move"].normalizedTime = UnityEngine.Random.Range(0f, 1f);
                 m_Animation.Play("move");
                 break;
             case STATE.STUN:

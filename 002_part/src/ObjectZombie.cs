@@ -773,7 +773,7 @@ public class ObjectZombie : MonoBehaviour
             float after_x, after_y;
 
             // Steep climbs barely change; level flight is turned 5 degrees upward, and steep dives
-            // are turned further up by mixed 15 and 5 degree terms.
+            // 15 degrees.
             if (val_y >= 0.7f)
             {
                 after_x = val_x * 0.999f;
@@ -786,8 +786,8 @@ public class ObjectZombie : MonoBehaviour
             }
             else
             {
-                after_x = cos15 * val_x - sin05 * val_y;
-                after_y = sin15 * val_x + cos05 * val_y;
+                after_x = cos15 * val_x - sin15 * val_y;
+                after_y = sin15 * val_x + cos15 * val_y;
             }
 
             m_Speed_X = after_x * m_Speed;

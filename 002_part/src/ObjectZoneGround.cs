@@ -188,6 +188,7 @@ public class ObjectZoneGround : MonoBehaviour
 					item.transform.localPosition = pos;
 					item.SetState(ObjectSuperMimic.STATE.SHOW);
 				}
+				++ reqIndex;
 			}
 			else
 			{
