@@ -35,7 +35,7 @@ static class PlayerRun
 		return Run(new Dictionary<string, string>(), commands, args);
 	}
 
-	// env: variables set for the child only (http_proxy for the web player).
+	// env: variables set for the child only (https_proxy and SSL_CERT_FILE for the web player).
 	public static string Run(Dictionary<string, string> env, string commands, params string[] args)
 	{
 		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")

@@ -22,11 +22,12 @@ public class WebTests
 		return Process.Start(info);
 	}
 
-	// The game's address stays as written; http_proxy sends it to the stand-in server.
+	// The game's address stays as written; https_proxy sends it to the stand-in server, whose
+	// certificate the player trusts through SSL_CERT_FILE.
 	static Dictionary<string, string> Proxy(Process server)
 	{
-		string url = server.StandardOutput.ReadLine().Split(' ')[2];
-		return new Dictionary<string, string> { { "http_proxy", url }, { "no_proxy", "" } };
+		string[] line = server.StandardOutput.ReadLine().Split(' ');
+		return new Dictionary<string, string> { { "https_proxy", line[2] }, { "no_proxy", "" }, { "SSL_CERT_FILE", line[6] } };
 	}
 
 	[Fact]

@@ -39,7 +39,7 @@ public class Kongregate : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("kongregate_user_id", user_id.ToString());
 		form.AddField("kongregate_auth_token", auth_token.ToString());
-		WWW web = new WWW("http://game-server.example" + "/" + "kongregate/" + "user_info.php" , form);
+		WWW web = new WWW("https://game-server.example" + "/" + "kongregate/" + "user_info.php" , form);
 		yield return web;
 		message = "recieved : " + web.data;
 		string[] param = web.data.Split(new string[]{"|"},System.StringSplitOptions.None);
@@ -115,7 +115,7 @@ public class Kongregate : MonoBehaviour
 			form.AddField("kongregate_equip", DataHero.Data.Equiped);
 			form.AddField("kongregate_score", DataHero.Data.Score);
 
-			WWW web = new WWW("http://game-server.example" + "/" + "kongregate/" + "user_update.php" , form);
+			WWW web = new WWW("https://game-server.example" + "/" + "kongregate/" + "user_update.php" , form);
 			yield return web;
 			m_State = STATE.IDLE;
 		}

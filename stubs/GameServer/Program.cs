@@ -1,12 +1,18 @@
 // Stand-in for the game's web server (kongregate/user_info.php and kongregate/user_update.php).
 // Listens on 127.0.0.1 only; each user's fields are kept in a JSON file. The game reaches it
-// through http_proxy, so requests come with absolute paths (http://host/kongregate/...).
-// Usage: GameServer PORT STORE.json   (port 0 picks a free one; the first line printed gives it)
+// through https_proxy: it answers the CONNECT, then serves the request inside over TLS with a
+// self-signed certificate for the game's host, made at each start and written as PEM beside the
+// store (STORE.pem), which the player trusts through SSL_CERT_FILE.
+// Usage: GameServer PORT STORE.json   (port 0 picks a free one; the first line printed gives it
+// and the certificate's path)
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
 
@@ -17,14 +23,25 @@ static class Program
 		"kongregate_pow", "kongregate_con", "kongregate_rag", "kongregate_stat", "kongregate_coin",
 		"kongregate_jewel", "kongregate_equip", "kongregate_score" };
 
+	// The host the game's addresses name.
+	const string Host = "game-server.example";
+
 	static string storePath;
+	static X509Certificate2 certificate;
 
 	static void Main(string[] args)
 	{
 		storePath = args[1];
+		CertificateRequest request = new CertificateRequest("CN=" + Host, ECDsa.Create(), HashAlgorithmName.SHA256);
+		SubjectAlternativeNameBuilder names = new SubjectAlternativeNameBuilder();
+		names.AddDnsName(Host);
+		request.CertificateExtensions.Add(names.Build());
+		certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(30));
+		string certPath = Path.ChangeExtension(storePath, ".pem");
+		File.WriteAllText(certPath, certificate.ExportCertificatePem());
 		TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
 		listener.Start();
-		Console.WriteLine("game server: http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/ store " + storePath);
+		Console.WriteLine("game server: http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/ store " + storePath + " certificate " + certPath);
 		while (true)
 		{
 			using (TcpClient client = listener.AcceptTcpClient())
@@ -33,16 +50,16 @@ static class Program
 				{
 					Serve(client.GetStream());
 				}
-				catch (IOException e)
+				catch (Exception e) when (e is IOException || e is System.Security.Authentication.AuthenticationException)
 				{
-					// A client that left before its answer does not stop the server.
+					// A client that left before its answer, or refused the certificate, does not stop the server.
 					Console.WriteLine("game server: " + e.Message);
 				}
 			}
 		}
 	}
 
-	static void Serve(NetworkStream stream)
+	static void Serve(Stream stream)
 	{
 		// Request line and headers.
 		string head = string.Empty;
@@ -56,6 +73,16 @@ static class Program
 			head += (char)b;
 		}
 		string[] lines = head.Split("\r\n");
+		if (lines[0].StartsWith("CONNECT "))
+		{
+			stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n"));
+			using (SslStream tls = new SslStream(stream))
+			{
+				tls.AuthenticateAsServer(certificate);
+				Serve(tls);
+			}
+			return;
+		}
 		string path = new Uri(new Uri("http://localhost/"), lines[0].Split(' ')[1]).AbsolutePath;
 		int length = 0;
 		foreach (string line in lines)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: WWW and WWWForm, a real HTTP POST through HttpClient (which
-// honours the standard http_proxy variable).
+// honours the standard https_proxy variable, and SSL_CERT_FILE for the certificates it trusts).
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net.Http;
