@@ -56,6 +56,28 @@ public class WebTests
 		}
 	}
 
+	// A stored profile whose POW is empty is not loaded; the purchase then posts nothing over it.
+	[Fact]
+	public void WebPlayer_ProfileWithEmptyNumber_IsNotOverwritten()
+	{
+		string store = Path.Combine(Directory.CreateTempSubdirectory().FullName, "store.json");
+		using (Process server = Server(store))
+		{
+			try
+			{
+				File.WriteAllText(store, File.ReadAllText(store).Replace("\"kongregate_pow\":\"3\"", "\"kongregate_pow\":\"\""));
+				string stored = File.ReadAllText(store);
+				string output = PlayerRun.Run(Proxy(server), ToShop + "click GUI_Shop_Weapon\nclick GUI_Shop_Button\nwait 0.5", "--platform", "WindowsWebPlayer", "--kongregate-user", "7|alice|tok");
+				Assert.DoesNotContain("error:", output);
+				Assert.Equal(stored, File.ReadAllText(store));
+			}
+			finally
+			{
+				server.Kill();
+			}
+		}
+	}
+
 	[Fact]
 	public void WebPlayer_GuestSignsInLater_GetsProfile()
 	{

@@ -43,6 +43,19 @@ public class Kongregate : MonoBehaviour
 		yield return web;
 		message = "recieved : " + web.data;
 		string[] param = web.data.Split(new string[]{"|"},System.StringSplitOptions.None);
+		// A failed answer, or a profile whose numbers do not all parse, is not loaded and leaves
+		// isInit false, so no save posts defaults over the user's stored profile.
+		bool failed = web.error != null;
+		for(int i = 0; i < 11 && web.data.Length > 0; i++)
+		{
+			int number;
+			failed |= i >= param.Length || (i != 2 && int.TryParse(param[i], out number) == false);
+		}
+		if(failed)
+		{
+			m_State = STATE.IDLE;
+			yield break;
+		}
 		if(param.Length >= 11)
 		{
 			DataHero.Data.Level = int.Parse(param[0]);
