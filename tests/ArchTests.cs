@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	//=====================================================================
-	//	Arch: jobs L1-L5 and the container rules the game relies on.
+	//	Arch: built-in tables, XML and binary load/save, and the container rules the game relies on.
 	//=====================================================================
 	public class ArchTests : IDisposable
 	{
@@ -57,7 +57,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L1_BuiltInTables()
+		public void BuiltInTables()
 		{
 			TableData.Load_ClientObject();
 
@@ -73,7 +73,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L2_ClientTables_Xml_RoundTrip()
+		public void ClientTables_Xml_RoundTrip()
 		{
 			TableData.Load_ClientObject();
 			var rows = ClientRows();
@@ -87,7 +87,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L3_ClientTables_Bin_RoundTrip()
+		public void ClientTables_Bin_RoundTrip()
 		{
 			TableData.Load_ClientObject();
 			var rows = ClientRows();
@@ -103,7 +103,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L4_SaveData_Xml_And_Bin_RoundTrips()
+		public void SaveData_Xml_And_Bin_RoundTrips()
 		{
 			// A culture with a decimal comma: the files must not depend on it.
 			var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
@@ -153,7 +153,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L5_MissingOrMalformedFile_ReturnsFalse_AndLogs()
+		public void MissingOrMalformedFile_ReturnsFalse_AndLogs()
 		{
 			TableData.Load_ClientObject();
 			TableData.Save_ClientObject_XML( FilePath( "good.xml" ) );

@@ -22,7 +22,7 @@ namespace Arch
 		/// False, with the reason logged, at a record the callback refuses or a malformed or cut
 		/// short record; records read before that stay where the callback put them.
 		/// </summary>
-		public bool ReadFile_ClientObject( BinTable table )
+		public bool ReadFile( BinTable table )
 		{
 			try
 			{

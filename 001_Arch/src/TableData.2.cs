@@ -227,16 +227,15 @@ namespace Arch
 			
 			reader.SetCallback( Callback_Read_SaveData_BIN );
 			
-			// This uses the same ReadFile_ClientObject entry point as client data, with the
-			// save-data callback doing the type dispatch.
-			return reader.ReadFile_ClientObject( table );
+			// The save-data callback does the type dispatch.
+			return reader.ReadFile( table );
 		}
 
 		private static bool Callback_Read_SaveData_BIN( Type type, BinTable tb )
 		{
 			m_isLoad_SaveData = true;
 
-			      if ( type == typeof( SavedHero ) )
+			if ( type == typeof( SavedHero ) )
 			{
 				var obj = new SavedHero( tb );
 				T_SavedHero.LIST.Alloc( obj.HeroIID, obj );

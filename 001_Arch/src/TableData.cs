@@ -224,16 +224,16 @@ namespace Arch
 			
 			// Each record found in the file is passed to Callback_Read_ClientObject_BIN with its
 			// type.
-			return reader.ReadFile_ClientObject( table );
+			return reader.ReadFile( table );
 		}
 
 		private static bool Callback_Read_ClientObject_BIN( Type type, BinTable tb )
 		{
 			isLoad_ClientObject = true;
 
-			      // Each branch builds the object straight from the binary record and stores it
-			      // under its own key field, the same fields the XML callbacks key on.
-			      if ( type == typeof( DocLevel ) )
+			// Each branch builds the object straight from the binary record and stores it
+			// under its own key field, the same fields the XML callbacks key on.
+			if ( type == typeof( DocLevel ) )
 			{
 				var obj = new DocLevel( tb );
 				T_DocLevel.LIST.Alloc( obj.Level, obj );
@@ -258,8 +258,8 @@ namespace Arch
 				return true;
 			}
 			 
-			// A type not in this list returns false, which is what ReadFile_ClientObject sees for
-			// that record.
+			// A type not in this list returns false, which is what ReadFile sees for that
+			// record.
 			return false;
 		}
 
@@ -620,9 +620,9 @@ namespace Arch
 			{
 				// ItemRID repeats the key, since the binary reader keys on obj.ItemRID.
 				r.ItemRID = 1;
-				// WeaponType holds raw values 1 to 4; each must match a TYPE_WEAPON key added at
+				// WeaponType is one of WOOD to FISH; each must match a TYPE_WEAPON key added at
 				// the end of this method.
-				r.WeaponType = (E_TYPE_WEAPON)1;
+				r.WeaponType = E_TYPE_WEAPON.WOOD;
 				r.Icon = "icon_000";
 				r.Gold = 0;
 				r.Power = 0;
@@ -636,7 +636,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(2) )
 			{
 				r.ItemRID = 2;
-				r.WeaponType = (E_TYPE_WEAPON)1;
+				r.WeaponType = E_TYPE_WEAPON.WOOD;
 				r.Icon = "icon_000";
 				r.Gold = 2000;
 				r.Power = 10;
@@ -650,7 +650,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(3) )
 			{
 				r.ItemRID = 3;
-				r.WeaponType = (E_TYPE_WEAPON)1;
+				r.WeaponType = E_TYPE_WEAPON.WOOD;
 				r.Icon = "icon_000";
 				r.Gold = 8000;
 				r.Power = 10;
@@ -664,7 +664,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(4) )
 			{
 				r.ItemRID = 4;
-				r.WeaponType = (E_TYPE_WEAPON)3;
+				r.WeaponType = E_TYPE_WEAPON.HAMMER;
 				r.Icon = "icon_000";
 				r.Gold = 12000;
 				r.Power = 20;
@@ -678,7 +678,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(5) )
 			{
 				r.ItemRID = 5;
-				r.WeaponType = (E_TYPE_WEAPON)3;
+				r.WeaponType = E_TYPE_WEAPON.HAMMER;
 				r.Icon = "icon_000";
 				r.Gold = 20000;
 				r.Power = 30;
@@ -692,7 +692,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(6) )
 			{
 				r.ItemRID = 6;
-				r.WeaponType = (E_TYPE_WEAPON)3;
+				r.WeaponType = E_TYPE_WEAPON.HAMMER;
 				r.Icon = "icon_000";
 				r.Gold = 28000;
 				r.Power = 20;
@@ -706,7 +706,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(7) )
 			{
 				r.ItemRID = 7;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 35900;
 				r.Power = 30;
@@ -720,7 +720,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(8) )
 			{
 				r.ItemRID = 8;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 48000;
 				r.Power = 50;
@@ -734,7 +734,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(9) )
 			{
 				r.ItemRID = 9;
-				r.WeaponType = (E_TYPE_WEAPON)4;
+				r.WeaponType = E_TYPE_WEAPON.FISH;
 				r.Icon = "icon_000";
 				r.Gold = 69900;
 				r.Power = 40;
@@ -748,7 +748,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(10) )
 			{
 				r.ItemRID = 10;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 100000;
 				r.Power = 60;
@@ -762,7 +762,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(11) )
 			{
 				r.ItemRID = 11;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 140000;
 				r.Power = 80;
@@ -776,7 +776,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(12) )
 			{
 				r.ItemRID = 12;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 199999;
 				r.Power = 70;
@@ -790,7 +790,7 @@ namespace Arch
 			using ( var r = T_DocItem.LIST.Alloc(13) )
 			{
 				r.ItemRID = 13;
-				r.WeaponType = (E_TYPE_WEAPON)2;
+				r.WeaponType = E_TYPE_WEAPON.PIPE;
 				r.Icon = "icon_000";
 				r.Gold = 299999;
 				r.Power = 100;
@@ -826,42 +826,43 @@ namespace Arch
 				r.Name.CHN = "";
 			}
 			
-			// Weapon types 0 to 4 are added with empty descriptions; items here only use 1 to 4.
-			using ( var r = T_TYPE_WEAPON.LIST.Alloc((E_TYPE_WEAPON)0) )
+			// Weapon types NONE to FISH are added with empty descriptions; items here only use WOOD
+			// to FISH.
+			using ( var r = T_TYPE_WEAPON.LIST.Alloc(E_TYPE_WEAPON.NONE) )
 			{
-				r.ID = (E_TYPE_WEAPON)0;
+				r.ID = E_TYPE_WEAPON.NONE;
 				r.Desc.KOR = "";
 				r.Desc.ENG = "";
 				r.Desc.CHN = "";
 			}
 			
-			using ( var r = T_TYPE_WEAPON.LIST.Alloc((E_TYPE_WEAPON)1) )
+			using ( var r = T_TYPE_WEAPON.LIST.Alloc(E_TYPE_WEAPON.WOOD) )
 			{
-				r.ID = (E_TYPE_WEAPON)1;
+				r.ID = E_TYPE_WEAPON.WOOD;
 				r.Desc.KOR = "";
 				r.Desc.ENG = "";
 				r.Desc.CHN = "";
 			}
 			
-			using ( var r = T_TYPE_WEAPON.LIST.Alloc((E_TYPE_WEAPON)2) )
+			using ( var r = T_TYPE_WEAPON.LIST.Alloc(E_TYPE_WEAPON.PIPE) )
 			{
-				r.ID = (E_TYPE_WEAPON)2;
+				r.ID = E_TYPE_WEAPON.PIPE;
 				r.Desc.KOR = "";
 				r.Desc.ENG = "";
 				r.Desc.CHN = "";
 			}
 			
-			using ( var r = T_TYPE_WEAPON.LIST.Alloc((E_TYPE_WEAPON)3) )
+			using ( var r = T_TYPE_WEAPON.LIST.Alloc(E_TYPE_WEAPON.HAMMER) )
 			{
-				r.ID = (E_TYPE_WEAPON)3;
+				r.ID = E_TYPE_WEAPON.HAMMER;
 				r.Desc.KOR = "";
 				r.Desc.ENG = "";
 				r.Desc.CHN = "";
 			}
 			
-			using ( var r = T_TYPE_WEAPON.LIST.Alloc((E_TYPE_WEAPON)4) )
+			using ( var r = T_TYPE_WEAPON.LIST.Alloc(E_TYPE_WEAPON.FISH) )
 			{
-				r.ID = (E_TYPE_WEAPON)4;
+				r.ID = E_TYPE_WEAPON.FISH;
 				r.Desc.KOR = "";
 				r.Desc.ENG = "";
 				r.Desc.CHN = "";
