@@ -6,7 +6,7 @@ using Xunit;
 
 public class WebTests
 {
-	const string ToShop = "wait 4\nclick GUI_Intro_Start\nwait 0.5\n";
+	const string ToShop = PlayerRun.ToShop;
 
 	// The game server stand-in on a free loopback port, its store holding user 7's profile: level 4,
 	// Wooden Mace and Mace owned, Mace equipped, 12345 money.
