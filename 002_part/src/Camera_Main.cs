@@ -50,8 +50,8 @@ public class Camera_Main : MonoBehaviour
 		{
 		case STATE.LV_0:
 			if ( cam_size != 16f ) {
-				float dist = GetNextCamSize( cam_size, 16f );
-				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
+				float size = GetNextCamSize( cam_size, 16f );
+				foreach ( Camera c in m_Cameras ) c.orthographicSize = size;
 
 				// Offset is based on the size before this frame's step. Size 16 gives 0, size 24
 				// gives -0.5 × InitPos.x, and size 32 gives -InitPos.x.
@@ -61,8 +61,8 @@ public class Camera_Main : MonoBehaviour
 			break;
 		case STATE.LV_1:
 			if ( cam_size != 24f ) {
-				float dist = GetNextCamSize( cam_size, 24f );
-				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
+				float size = GetNextCamSize( cam_size, 24f );
+				foreach ( Camera c in m_Cameras ) c.orthographicSize = size;
 
 				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
@@ -70,8 +70,8 @@ public class Camera_Main : MonoBehaviour
 			break;
 		case STATE.LV_2:
 			if ( cam_size != 32f ) {
-				float dist = GetNextCamSize( cam_size, 32f );
-				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
+				float size = GetNextCamSize( cam_size, 32f );
+				foreach ( Camera c in m_Cameras ) c.orthographicSize = size;
 
 				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
@@ -79,14 +79,14 @@ public class Camera_Main : MonoBehaviour
 			break;
 		case STATE.ZOOM_OUT:
 			{
-				float dist = GetNextCamSize( cam_size, m_ZoomOut );
-				foreach ( Camera c in m_Cameras ) c.orthographicSize = dist;
+				float size = GetNextCamSize( cam_size, m_ZoomOut );
+				foreach ( Camera c in m_Cameras ) c.orthographicSize = size;
 
 				if ( ObjectZombie.Instance != null ) v.x = -(cam_size - 16f) / (16f) * ObjectZombie.Instance.InitPos.x;
 				transform.localPosition = v;
 
 				// Returns to the state from before the zoom once within 0.1 of the target.
-				if ( Mathf.Abs( dist - m_ZoomOut ) < 0.1f ) {
+				if ( Mathf.Abs( size - m_ZoomOut ) < 0.1f ) {
 					SetState( m_BackupState );
 				}
 			}
@@ -154,12 +154,12 @@ public class Camera_Main : MonoBehaviour
 		float acc = ( dest_size - cur_size ) * 2;
 
 		if ( dest_size > cur_size ) {
-			float dist = Time.deltaTime * Mathf.Max( 2, acc );
-			return Mathf.Min( dest_size, cur_size + dist );
+			float dist_up = Time.deltaTime * Mathf.Max( 2, acc );
+			return Mathf.Min( dest_size, cur_size + dist_up );
 		}
 
-		float dist2 = Time.deltaTime * Mathf.Min( -2, acc );
-		return Mathf.Max( dest_size, cur_size + dist2 );
+		float dist_down = Time.deltaTime * Mathf.Min( -2, acc );
+		return Mathf.Max( dest_size, cur_size + dist_down );
 	}
 
 	public Color color_low;

@@ -159,9 +159,9 @@ public class GUI_Shop_Button : GUIBase
 			return;
 
 		_OnLeaveState( m_State, state );
-		MODE m_PrevState = m_State;
+		MODE prev_state = m_State;
 		m_State = state;
-		_OnEnterState( m_PrevState, m_State );
+		_OnEnterState( prev_state, m_State );
 	}
 
 	private void _OnEnterState( MODE from, MODE to )

@@ -125,11 +125,11 @@ public class GUI_Stat_Button : GUIBase
 		{
 			// Total of the stats after confirming. Each stat takes the larger of its saved and
 			// pending values, so a pending value below the saved one never lowers it.
-			int social = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
-			int used2 = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
+			int max_val = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
+			int cur_val = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
 			// Points left = Stat - (new total - saved total). Example: Stat 5, Pow 10→12, Con 8→8,
 			// Rag 3 with pending 0 gives 23 - 21 = 2 spent, so 3 remain.
-			int remain = DataHero.Data.Stat - social + used2;
+			int remain = DataHero.Data.Stat - max_val + cur_val;
 
 			DataHero.Data.Pow = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value);
 			DataHero.Data.Con = Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value);

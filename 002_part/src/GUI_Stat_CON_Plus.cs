@@ -104,13 +104,13 @@ public class GUI_Stat_CON_Plus : GUIBase
 		pos.y -= 0.3f;
 		transform.localPosition = pos;
 
-		// social is the total after applying pending values, and used2 is the saved total. Their
+		// max_val is the total after applying pending values, and cur_val is the saved total. Their
 		// difference is the points already allocated but not committed.
-		int social = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
-		int used2 = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
+		int max_val = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
+		int cur_val = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
 		// Allowed only while pending spending is below Stat. Example: Stat 3 with 2 pending
 		// permits one more.
-		if (used2 + DataHero.Data.Stat > social)
+		if (cur_val + DataHero.Data.Stat > max_val)
 		{
 			// Raises pending up to the saved value first, so the first press adds one to the saved
 			// value rather than to a lower pending value.

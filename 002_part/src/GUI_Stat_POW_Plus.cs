@@ -106,10 +106,10 @@ public class GUI_Stat_POW_Plus : GUIBase
 
 		// Total including pending values, minus the saved total, gives the points already
 		// allocated. Example: pending sum 23 against saved 21 is 2 allocated.
-		int social = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
-		int used2 = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
+		int max_val = Mathf.Max(DataHero.Data.Pow, GUI_Stat_POW.Value) + Mathf.Max(DataHero.Data.Con, GUI_Stat_CON.Value) + Mathf.Max(DataHero.Data.Rag, GUI_Stat_RAG.Value);
+		int cur_val = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
 		// Blocks the increase once allocated points reach Stat.
-		if (used2 + DataHero.Data.Stat > social)
+		if (cur_val + DataHero.Data.Stat > max_val)
 		{
 			// Lifts pending to the saved value before incrementing, so the first press yields
 			// saved + 1.

@@ -508,13 +508,13 @@ public class GUI_Guide_Stat_Confirm : GUIBase
 		{
 			// Sum, per stat, the larger of the saved value and the value pending on screen,
 			// meaning the points placed so far.
-			int remain_point = Mathf.Max( DataHero.Data.Pow, GUI_Stat_POW.Value ) + Mathf.Max( DataHero.Data.Con, GUI_Stat_CON.Value ) + Mathf.Max( DataHero.Data.Rag, GUI_Stat_RAG.Value );
+			int placed_point = Mathf.Max( DataHero.Data.Pow, GUI_Stat_POW.Value ) + Mathf.Max( DataHero.Data.Con, GUI_Stat_CON.Value ) + Mathf.Max( DataHero.Data.Rag, GUI_Stat_RAG.Value );
 			int use_point = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
 
 			// While saved points plus unspent points exceed what is placed, points remain, so go
 			// back to the plus hint. GUI_Guide_Stat_Plus uses the opposite test, so the two hints
 			// swap.
-			if ( use_point + DataHero.Data.Stat > remain_point )
+			if ( use_point + DataHero.Data.Stat > placed_point )
 			{
 				GUI_Guide_Stat_Plus.Instance.Show();
 				Hide();
@@ -624,11 +624,11 @@ public class GUI_Guide_Stat_Plus : GUIBase
 		{
 			// For example, saved stats of 1+1+1 with 2 unspent points and on-screen values of
 			// 2+1+1: 3+2 > 4, so the arrows keep blinking.
-			int remain_point = Mathf.Max( DataHero.Data.Pow, GUI_Stat_POW.Value ) + Mathf.Max( DataHero.Data.Con, GUI_Stat_CON.Value ) + Mathf.Max( DataHero.Data.Rag, GUI_Stat_RAG.Value );
+			int placed_point = Mathf.Max( DataHero.Data.Pow, GUI_Stat_POW.Value ) + Mathf.Max( DataHero.Data.Con, GUI_Stat_CON.Value ) + Mathf.Max( DataHero.Data.Rag, GUI_Stat_RAG.Value );
 			int use_point = DataHero.Data.Pow + DataHero.Data.Con + DataHero.Data.Rag;
 
 			// All points are placed, so switch to the confirm hint.
-			if ( use_point + DataHero.Data.Stat <= remain_point )
+			if ( use_point + DataHero.Data.Stat <= placed_point )
 			{
 				GUI_Guide_Stat_Confirm.Instance.Show();
 				Hide();

@@ -44,16 +44,16 @@ public class ObjectNumber : MonoBehaviour
         // Only seven digits are read, so values of 10,000,000 or more lose their high digits. For
         // example, 12345678 shows 2345678.
         int div = 1000000;
-        bool foundZero = false;
+        bool foundNonZero = false;
         while (div > 0)
         {
             int digit = (number / div) % 10;
             // Leading zeros are skipped until the first nonzero digit. A value of 0 yields no
             // digits and is then given a single 0.
             if (digit > 0)
-                foundZero = true;
+                foundNonZero = true;
 
-            if (foundZero)
+            if (foundNonZero)
                 digits.Add(digit);
 
             div /= 10;

@@ -90,11 +90,9 @@ public class WinItemInfo : WinBase
         {
             GUI_Shop_Cursor cursor = GUI_Shop_Cursor.Instance;
 
-            int item_index = cursor.SelectedItemRID;
+            int item_rid = cursor.SelectedItemRID;
 
-            // Indexes the list directly by SelectedItemRID; an index out of range throws rather
-            // than reaching the null branch.
-            DocItem doc = T_DocItem.LIST[item_index];
+            DocItem doc = T_DocItem.LIST[item_rid];
             if (doc != null)
             {
                 item_name = doc.Name.KOR;
