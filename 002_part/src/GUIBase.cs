@@ -116,8 +116,8 @@ public abstract class GUIBase : MonoBehaviour
 
 	public void Install(float width, float height, float unit_width, float unit_height, float camera_size)
 	{
-		mMeshWidth = unit_width * (float)width;
-		mMeshHeight = unit_height * (float)height;
+		mMeshWidth = unit_width * width;
+		mMeshHeight = unit_height * height;
 		_Install(camera_size);
 	}
 
@@ -180,7 +180,7 @@ public abstract class GUIBase : MonoBehaviour
 			for (int i=0; i<mMaxAlpha.Length; i++)
 				mMaxAlpha[i] = 1.0f;
 		}
-				      
+
 		// Registers the window once in the shared list that FrameMove ticks and that the hit tests
 		// scan in list order.
 		if (!msWinList.Contains(this))
@@ -538,7 +538,7 @@ public abstract class GUIBase : MonoBehaviour
 			if (!IsMove())
 			{
 				// Starts the window with its right edge at the left screen edge.
-				mDeltaX = -mInitPosX - (float)Width;
+				mDeltaX = -mInitPosX - Width;
 				mDeltaY = 0.0f;
 			}
 			mFingureID = -1;
@@ -666,7 +666,7 @@ public abstract class GUIBase : MonoBehaviour
 				{
 					if (touch.fingerId == mFingureID)
 					{
-					return true;
+						return true;
 					}
 				}
 			}

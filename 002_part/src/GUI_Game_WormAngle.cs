@@ -163,7 +163,7 @@ public class GUI_Game_WormAngle : GUIBase
                     // the timer was last reset or wrapped, not one second after the fade began.
                     color.a = Mathf.Max(0.0f, 1.0f - m_ElapsedTime);
                     material.SetColor("_Color", color);
-                 }
+                }
                 break;
             default:
                 break;

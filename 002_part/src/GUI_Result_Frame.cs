@@ -110,7 +110,7 @@ public class GUI_Result_Frame : GUIBase
 			float t = ObjectZombie.Score.Distance;
 			// Each counter reaches its total after 0.5 s. For a distance of 1000 at 0.25 s, x is
 			// 500.
-			int x = (int)(((float)t) * m_ElapsedTime*2f);
+			int x = (int)(t * m_ElapsedTime*2f);
 			// A total of 0 moves straight on to the next state on the first frame.
 			if(x<ObjectZombie.Score.Distance)
 			{
@@ -122,7 +122,7 @@ public class GUI_Result_Frame : GUIBase
 			break;
 			case STATE.EXP:
 			t = ObjectZombie.Score.Exp;
-			x = (int)(((float)t) * m_ElapsedTime*2f);
+			x = (int)(t * m_ElapsedTime*2f);
 			if(x<ObjectZombie.Score.Exp)
 			{
 				GUI_Result_Exp.Number.SetNumber(x, ObjectNumber.ALIGN.CENTER, ObjectNumber.GROUP.MIDDLE, false);
@@ -133,7 +133,7 @@ public class GUI_Result_Frame : GUIBase
 			break;
 			case STATE.MONEY:
 			t = ObjectZombie.Score.Money;
-			x = (int)(((float)t) * m_ElapsedTime*2f);
+			x = (int)(t * m_ElapsedTime*2f);
 			if(x<ObjectZombie.Score.Money)
 			{
 				GUI_Result_Money.Number.SetNumber(x, ObjectNumber.ALIGN.CENTER, ObjectNumber.GROUP.MIDDLE, false);
@@ -144,7 +144,7 @@ public class GUI_Result_Frame : GUIBase
 			break;
 			case STATE.JEWEL:
 			t = ObjectZombie.Score.Jewel;
-			x = (int)(((float)t) * m_ElapsedTime*2f);
+			x = (int)(t * m_ElapsedTime*2f);
 			if(x<ObjectZombie.Score.Jewel)
 			{
 				GUI_Result_Jewel.Number.SetNumber(x, ObjectNumber.ALIGN.CENTER, ObjectNumber.GROUP.MIDDLE, false);
@@ -165,7 +165,6 @@ public class GUI_Result_Frame : GUIBase
 			// The bar only fills up to the current level's threshold. Any experience past it
 			// carries over to the next pass.
 			int exp1 = Mathf.Min(doc.NextExp, exp0+gain);
-			int gap = Mathf.Abs(exp1 - exp0);
 			// The bar fills at one full level per second, starting from the saved experience.
 			float xx = exp0 + doc.NextExp * m_ElapsedTime*1f;
 			if(xx<exp1)

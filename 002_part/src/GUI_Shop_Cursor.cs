@@ -19,7 +19,6 @@ public class GUI_Shop_Cursor : GUIBase
 			if( m_SelectedIndex < 0 || m_SelectedIndex >= T_DocItem.LIST.Count )
 				return 0;
 			
-			// ElementAt comes from System.Linq, which this file does not import here.
 			return T_DocItem.LIST.ElementAt(m_SelectedIndex).ItemRID;
 		}
 	}

@@ -89,4 +89,4 @@ public class GUI_Shop_GetMore : GUIBase
 			else m_ElapsedTime = 0.0f;
 		}
 	}
- }
+}

@@ -64,7 +64,7 @@ public class ObjectHero : MonoBehaviour
 
         // The equipped item picks which weapon prefab is cloned into the hand. A null entry falls
         // back to wood at the hand's origin rather than at the 0.05 offset.
-        var item = T_DocItem.LIST[(int)DataHero.Data.Equiped];
+        var item = T_DocItem.LIST[DataHero.Data.Equiped];
         if (item != null)
         {
             switch (item.WeaponType)

@@ -36,8 +36,8 @@ public class ObjectTile : MonoBehaviour
 
     void Update()
     {
-        // Tiles stay still while View holds the default VIEW value.
-        if (View != default(VIEW))
+        // Tiles stay still while View is GROUND.
+        if (View != VIEW.GROUND)
         {
             var pos = transform.localPosition;
             pos.x = 0f;

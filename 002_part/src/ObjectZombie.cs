@@ -323,7 +323,7 @@ public class ObjectZombie : MonoBehaviour
                 // sprite is offset by the overshoot instead.
                 if (m_PosY < Bottom)
                 {
-                    zomPos.y = (float)(m_InitPos.y + PosY - Bottom + m_Delta_PosY);
+                    zomPos.y = m_InitPos.y + PosY - Bottom + m_Delta_PosY;
                 }
                 else if (m_PosY > Top + 23.0f)
                 {
@@ -334,15 +334,15 @@ public class ObjectZombie : MonoBehaviour
                     if( GUI_Game_Indicator.Instance.State == GUI_STATE.HIDE )
                         GUI_Game_Indicator.Instance.Show_FromTop();
 
-                    zomPos.y = (float)(m_InitPos.y + PosY - Top + m_Delta_PosY);
+                    zomPos.y = m_InitPos.y + PosY - Top + m_Delta_PosY;
                 }
                 else if (m_PosY > Top)
                 {
-                    zomPos.y = (float)(m_InitPos.y + PosY - Top + m_Delta_PosY);
+                    zomPos.y = m_InitPos.y + PosY - Top + m_Delta_PosY;
                 }
                 else
                 {
-                    zomPos.y = (float)(m_InitPos.y + m_Delta_PosY);
+                    zomPos.y = m_InitPos.y + m_Delta_PosY;
                     // The indicator is hidden only after the run is back within 4 units of Top, so
                     // it does not flicker at the edge.
                     if (GUI_Game_Indicator.Instance.State == GUI_STATE.SHOW)
@@ -421,8 +421,7 @@ public class ObjectZombie : MonoBehaviour
     {
         transform.localPosition = m_InitPos;
 
-        SavedScore newScore = new SavedScore();
-        Score.Initialize(newScore);
+        Score.Initialize(new SavedScore());
 
         m_PosX = 0.0f;
         m_PosY = 0.0f;
@@ -650,12 +649,12 @@ public class ObjectZombie : MonoBehaviour
     private void _UpdateDirection()
     {
         // Rotation follows the capped direction, tilting up to 75 degrees, nose up when climbing.
-        float will = Mathf.Sqrt((Speed_X * Speed_X) + (Speed_Y * Speed_Y));
-        if (will > 0.0f)
+        float len = Mathf.Sqrt((Speed_X * Speed_X) + (Speed_Y * Speed_Y));
+        if (len > 0.0f)
         {
-            fxFly.SetSmokeDir(-Speed_X / will, -Speed_Y / will, 0.0f);
-            fxSmoke.SetSmokeDir(-Speed_X / will, -Speed_Y / will, 0.0f);
-            transform.localRotation = Quaternion.AngleAxis(75.0f * Speed_Y / will, Vector3.forward);
+            fxFly.SetSmokeDir(-Speed_X / len, -Speed_Y / len, 0.0f);
+            fxSmoke.SetSmokeDir(-Speed_X / len, -Speed_Y / len, 0.0f);
+            transform.localRotation = Quaternion.AngleAxis(75.0f * Speed_Y / len, Vector3.forward);
         }
         else
         {

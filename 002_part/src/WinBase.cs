@@ -640,13 +640,11 @@ public abstract class WinBase : MonoBehaviour
 
     public void MoveToPosition(float x, float y)
     {
-        float fTemp = x;
-        mInitRect.x = fTemp;
-        mCurRect.x = fTemp;
+        mInitRect.x = x;
+        mCurRect.x = x;
 
-        fTemp = y;
-        mInitRect.y = fTemp;
-        mCurRect.y = fTemp;
+        mInitRect.y = y;
+        mCurRect.y = y;
     }
 
     /// <summary>
@@ -665,16 +663,16 @@ public abstract class WinBase : MonoBehaviour
     /// </summary>
     public static void Tick_OnGUI()
     {
-        foreach (WinBase windows in msWinList)
+        foreach (WinBase win in msWinList)
         {
-            windows._OnGUI_Begin();
+            win._OnGUI_Begin();
             {
-                if (windows.mIsWindow)
-                    windows._OnGUI_Window();
+                if (win.mIsWindow)
+                    win._OnGUI_Window();
                 else
-                    windows._OnGUI_Control();
+                    win._OnGUI_Control();
             }
-            windows._OnGUI_End();
+            win._OnGUI_End();
         }
     }
     public static void Tick_Update()
@@ -687,12 +685,12 @@ public abstract class WinBase : MonoBehaviour
         // mouse contains the cursor.
         msIsMouseOver = false;
 
-        foreach (WinBase windows in msWinList)
+        foreach (WinBase win in msWinList)
         {
-            if (windows.mCurRect.Contains(mouse_pos) && windows.IsShow())
-                if (windows.IsIgnoreMouseOver() == false)
+            if (win.mCurRect.Contains(mouse_pos) && win.IsShow())
+                if (win.IsIgnoreMouseOver() == false)
                     msIsMouseOver = true;
-            windows._Tick();
+            win._Tick();
         }
     }
 }
